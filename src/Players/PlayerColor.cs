@@ -1,0 +1,21 @@
+using UnityEngine;
+using Bubble.Nesting;
+
+namespace Bubble.Players
+{
+	public class PlayerColor : MonoBehaviour
+	{
+		private Player player;
+
+		/// <summary>
+		/// The Root lookup has to wait for Wire, when the entity is parented.
+		/// </summary>
+		private void Wire()
+		{
+			var root = GetComponentInParent<Root>();
+			player = root.GetComponentInChildren<Player>();
+			var body = GetComponentInChildren<Renderer>();
+			body.material = player.playerMaterial;
+		}
+	}
+}
