@@ -21,7 +21,7 @@ namespace Bubble.Interaction
 		private void Update()
 		{
 			var volume = Mathf.Abs(body.velocity.x) / maxSpeed;
-			Mathf.Clamp01(volume);
+			volume = Mathf.Clamp01(volume);
 
 			// Silent while falling or being lifted.
 			if (Mathf.Abs(body.velocity.y) > 0.05f)

@@ -43,7 +43,7 @@ namespace Bubble.Players
 
 		private void Update()
 		{
-			var jumpInputDown = allowInput && Input.GetButtonDown("Jump");
+			var jumpInputDown = allowInput && Input.GetButtonDown(jumpButton);
 
 			if (jumpInputDown && groundSensor.hasContact)
 			{
