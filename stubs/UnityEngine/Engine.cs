@@ -52,7 +52,7 @@ namespace UnityEngine
 		public static void Step()
 		{
 			var behaviours = All<MonoBehaviour>().ToList();
-			foreach (var behaviour in behaviours.Where(b => !b.started))
+			foreach (var behaviour in behaviours.Where(b => b.live && !b.started))
 			{
 				behaviour.started = true;
 				behaviour.Send("Start", null);
