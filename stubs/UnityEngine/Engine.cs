@@ -115,9 +115,14 @@ namespace UnityEngine
 			}
 		}
 
+		internal static IEnumerable<GameObject> ActiveObjects()
+		{
+			return roots.ToList().SelectMany(root => root.ActiveTree());
+		}
+
 		internal static IEnumerable<T> All<T>()
 		{
-			return roots.ToList().SelectMany(root => root.ActiveTree()).SelectMany(o => o.components.OfType<T>());
+			return ActiveObjects().SelectMany(o => o.components.OfType<T>());
 		}
 
 		/// <summary>
