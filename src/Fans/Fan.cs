@@ -30,13 +30,13 @@ namespace Bubble.Fans
 
 		private void Awake()
 		{
-			var distance = GetComponentInChildren<ParticleSystem>();
-			distance.startSpeed = fanPropulsion;
+			var particles = GetComponentInChildren<ParticleSystem>();
+			particles.startSpeed = fanPropulsion;
 			// Lifetime = height / speed, so particles die at the top of the wind column; height 5
 			// at speed 10 gives 0.5 s.
-			distance.startLifetime = height / distance.startSpeed;
+			particles.startLifetime = height / particles.startSpeed;
 
-			wind = distance.gameObject;
+			wind = particles.gameObject;
 			wind.SetActive(on);
 		}
 

@@ -25,9 +25,9 @@ namespace Bubble.Fans
 		private void Update()
 		{
 			// Acceleration
-			var sign = fan.on ? Time.deltaTime : -Time.deltaTime;
-			sign *= acceleration;
-			speed += sign;
+			var speedChange = fan.on ? Time.deltaTime : -Time.deltaTime;
+			speedChange *= acceleration;
+			speed += speedChange;
 			// With the default 90 and 90, full speed is reached in one second.
 			speed = Mathf.Clamp(speed, 0, fanSpeed);
 

@@ -33,8 +33,8 @@ namespace Bubble.Interaction
 
 		private void OnCollisionEnter(UnityEngine.Collision collision)
 		{
-			var body = collision.collider.gameObject;
-			if (body.layer == Layer.Button)
+			var other = collision.collider.gameObject;
+			if (other.layer == Layer.Button)
 			{
 				Activate();
 			}

@@ -20,13 +20,13 @@ namespace Bubble.Nesting
 			Initialize();
 		}
 
-		private Transform AddChild(GameObject prefab, Transform root)
+		private Transform AddChild(GameObject prefab, Transform parent)
 		{
 			// Instantiate runs Awake before SetParent, so lookups that climb to a Root must wait
 			// for Wire.
 			var instance = Instantiate(prefab);
 			var instTransform = instance.transform;
-			instTransform.SetParent(root);
+			instTransform.SetParent(parent);
 
 			// Resets the local transform so each piece sits exactly on its parent.
 			instTransform.localPosition = Vector3.zero;

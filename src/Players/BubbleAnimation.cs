@@ -27,10 +27,10 @@ namespace Bubble.Players
 
 			time += Time.deltaTime;
 			var theta = Mathf.PI * 2 * time * (animSpeed + boing);
-			var s = Mathf.Sin(theta) * animMagnitude.x;
+			var widthWobble = Mathf.Sin(theta) * animMagnitude.x;
 			// The 0.5 rad offset stops width and height from peaking together.
-			var b = Mathf.Cos(theta + 0.5f) * animMagnitude.y;
-			transform.localScale = new Vector3(1 + s, 1 + b, 1);
+			var heightWobble = Mathf.Cos(theta + 0.5f) * animMagnitude.y;
+			transform.localScale = new Vector3(1 + widthWobble, 1 + heightWobble, 1);
 		}
 	}
 }

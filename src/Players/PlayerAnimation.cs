@@ -28,9 +28,9 @@ namespace Bubble.Players
 			anim.SetBool("Grounded", grounded);
 			anim.SetBool("Running", running);
 
-			var facingLeft = movingLeft ? -1 : 1;
+			var facing = movingLeft ? -1 : 1;
 			// A yaw of -90 faces left and +90 faces right.
-			transform.localEulerAngles = new Vector3(0, facingLeft * 90, 0);
+			transform.localEulerAngles = new Vector3(0, facing * 90, 0);
 		}
 	}
 }

@@ -14,8 +14,8 @@ namespace Bubble.Players
 		{
 			var root = GetComponentInParent<Root>();
 			player = root.GetComponentInChildren<Player>();
-			var body = GetComponentInChildren<Renderer>();
-			body.material = player.playerMaterial;
+			var view = GetComponentInChildren<Renderer>();
+			view.material = player.playerMaterial;
 		}
 	}
 }
