@@ -64,8 +64,7 @@ namespace Bubble.Fans
 
 			for (int i = 0; i < count; i++)
 			{
-				var hit = hits[i];
-				PropelObject(hit);
+				PropelObject(hits[i]);
 			}
 		}
 

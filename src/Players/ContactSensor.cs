@@ -16,8 +16,7 @@ namespace Bubble.Players
 		{
 			if (other.isTrigger) { return false; }
 			var layer = other.gameObject.layer;
-			var valid = (mask.value & (1 << layer)) > 0;
-			return valid;
+			return (mask.value & (1 << layer)) > 0;
 		}
 
 		private void OnTriggerStay(Collider other)
